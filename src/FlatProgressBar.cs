@@ -129,7 +129,7 @@ public sealed class FlatProgressBar : Control {
 	private void DrawShimmer(Graphics g, int w, int radius) {
 		// The band is at least half the DPI in pixels (48 at 96 DPI), or a quarter of the fill if
 		// that is wider.
-		int shimmer = Math.Max(DeviceDpi / 2, w / 4);
+		int shimmer = Math.Max((int)g.DpiX / 2, w / 4);
 		float travel = w + shimmer;
 		// The phase runs from 0 to 1, which moves the band from fully left of the fill to fully
 		// past its right edge.
