@@ -135,7 +135,7 @@ public sealed class FlatProgressBar : Control {
 		// past its right edge.
 		float x = (_shimmerPhase * travel) - shimmer;
 		using GraphicsPath clip = RoundedRect(new Rectangle(0, 0, w, Height - 1), radius);
-		GraphicsState _ = g.Save();
+		GraphicsState state = g.Save();
 		g.SetClip(clip);
 		using var sh = new LinearGradientBrush(new RectangleF(x, 0, shimmer, Height), Color.Transparent, Color.Transparent, LinearGradientMode.Horizontal) {
 			InterpolationColors = new ColorBlend(3) {
@@ -144,7 +144,7 @@ public sealed class FlatProgressBar : Control {
 			}
 		};
 		g.FillRectangle(sh, x, 0, shimmer, Height);
-		g.Restore(_);
+		g.Restore(state);
 	}
 
 	private static GraphicsPath RoundedRect(Rectangle r, int radius) {
