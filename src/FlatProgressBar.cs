@@ -116,8 +116,8 @@ public sealed class FlatProgressBar : Control {
 				} else {
 					// The gradient spans the whole track, so the fill shows only the part of the
 					// gradient up to its current width.
-					using var lineargradbrush = new LinearGradientBrush(new Rectangle(0, 0, Math.Max(1, Width - 1), Height), FillColor, FillColor2, LinearGradientMode.Horizontal);
-					g.FillPath(lineargradbrush, fg);
+					using var gradientBrush = new LinearGradientBrush(new Rectangle(0, 0, Math.Max(1, Width - 1), Height), FillColor, FillColor2, LinearGradientMode.Horizontal);
+					g.FillPath(gradientBrush, fg);
 				}
 				if (Animated) {
 					DrawShimmer(g, fillW, radius);
@@ -137,13 +137,13 @@ public sealed class FlatProgressBar : Control {
 		using GraphicsPath clip = RoundedRect(new Rectangle(0, 0, w, Height - 1), radius);
 		GraphicsState state = g.Save();
 		g.SetClip(clip);
-		using var sh = new LinearGradientBrush(new RectangleF(x, 0, shimmer, Height), Color.Transparent, Color.Transparent, LinearGradientMode.Horizontal) {
+		using var shimmerBrush = new LinearGradientBrush(new RectangleF(x, 0, shimmer, Height), Color.Transparent, Color.Transparent, LinearGradientMode.Horizontal) {
 			InterpolationColors = new ColorBlend(3) {
 				Colors = new[] { Color.FromArgb(0, 255, 255, 255), Color.FromArgb(70, 255, 255, 255), Color.FromArgb(0, 255, 255, 255) },
 				Positions = new[] { 0f, 0.5f, 1f }
 			}
 		};
-		g.FillRectangle(sh, x, 0, shimmer, Height);
+		g.FillRectangle(shimmerBrush, x, 0, shimmer, Height);
 		g.Restore(state);
 	}
 
