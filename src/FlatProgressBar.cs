@@ -99,9 +99,9 @@ public sealed class FlatProgressBar : Control {
 
 		var track = new Rectangle(0, 0, Width - 1, Height - 1);
 		int radius = Height; // fully rounded ends
-		using (GraphicsPath gp = RoundedRect(track, radius)) {
+		using (GraphicsPath trackPath = RoundedRect(track, radius)) {
 			using var trackBrush = new SolidBrush(TrackColor);
-			g.FillPath(trackBrush, gp);
+			g.FillPath(trackBrush, trackPath);
 		}
 
 		if (_value > 0) {
@@ -109,15 +109,15 @@ public sealed class FlatProgressBar : Control {
 			// 100, Value 37 and Width 201, the fill is round(0.37 × 200) = 74 pixels.
 			int fillW = Math.Min((int)Math.Round(_value / (double)_maximum * (Width - 1)), Width - 1);
 			if (fillW > 0) {
-				using GraphicsPath fg = RoundedRect(new Rectangle(0, 0, fillW, Height - 1), radius);
+				using GraphicsPath fillPath = RoundedRect(new Rectangle(0, 0, fillW, Height - 1), radius);
 				if (FillColor2.IsEmpty) {
 					using var fillBrush = new SolidBrush(FillColor);
-					g.FillPath(fillBrush, fg);
+					g.FillPath(fillBrush, fillPath);
 				} else {
 					// The gradient spans the whole track, so the fill shows only the part of the
 					// gradient up to its current width.
 					using var gradientBrush = new LinearGradientBrush(new Rectangle(0, 0, Math.Max(1, Width - 1), Height), FillColor, FillColor2, LinearGradientMode.Horizontal);
-					g.FillPath(gradientBrush, fg);
+					g.FillPath(gradientBrush, fillPath);
 				}
 				if (Animated) {
 					DrawShimmer(g, fillW, radius);
