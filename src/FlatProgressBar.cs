@@ -129,21 +129,21 @@ public sealed class FlatProgressBar : Control {
 	private void DrawShimmer(Graphics g, int w, int radius) {
 		// The band is at least half the DPI in pixels (48 at 96 DPI), or a quarter of the fill if
 		// that is wider.
-		int shimmer = Math.Max((int)g.DpiX / 2, w / 4);
-		float travel = w + shimmer;
+		int bandWidth = Math.Max((int)g.DpiX / 2, w / 4);
+		float travel = w + bandWidth;
 		// The phase runs from 0 to 1, which moves the band from fully left of the fill to fully
 		// past its right edge.
-		float x = (_shimmerPhase * travel) - shimmer;
+		float x = (_shimmerPhase * travel) - bandWidth;
 		using GraphicsPath clip = RoundedRect(new Rectangle(0, 0, w, Height - 1), radius);
 		GraphicsState state = g.Save();
 		g.SetClip(clip);
-		using var shimmerBrush = new LinearGradientBrush(new RectangleF(x, 0, shimmer, Height), Color.Transparent, Color.Transparent, LinearGradientMode.Horizontal) {
+		using var shimmerBrush = new LinearGradientBrush(new RectangleF(x, 0, bandWidth, Height), Color.Transparent, Color.Transparent, LinearGradientMode.Horizontal) {
 			InterpolationColors = new ColorBlend(3) {
 				Colors = new[] { Color.FromArgb(0, 255, 255, 255), Color.FromArgb(70, 255, 255, 255), Color.FromArgb(0, 255, 255, 255) },
 				Positions = new[] { 0f, 0.5f, 1f }
 			}
 		};
-		g.FillRectangle(shimmerBrush, x, 0, shimmer, Height);
+		g.FillRectangle(shimmerBrush, x, 0, bandWidth, Height);
 		g.Restore(state);
 	}
 
